@@ -160,7 +160,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
 		// getting required data at start
 		selectedLevel_Prefs = PlayerPrefs.GetInt ("Selected_level", 1);
 		Debug.Log ("Hide Banner and Log Screen Event Call Sent");
-		ConsoliGSSUtills.logScreen ("User started playing : " + selectedLevel_Prefs);
+		ConsoliPELDERIXUtills.logScreen ("User started playing : " + selectedLevel_Prefs);
 
 		selectedLevel_Prefs = PlayerPrefs.GetInt ("Selected_level", 1);
 		unlockedLevel_Prefs = PlayerPrefs.GetInt ("unlockLevel", 1);
@@ -879,7 +879,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
 		if (SoundManager_Script._instance != null) {
 			SoundManager_Script._instance.buttonClickSound ();
 		}
-		ConsoliGSSUtills.log ("User Rated from Gameplay");
+		ConsoliPELDERIXUtills.log ("User Rated from Gameplay");
 		Application.OpenURL (ConsoliAds.Instance.RateUsURL ());
 	}
 	// not to show gp buttons while playing cutscenes
@@ -1050,7 +1050,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
 	{
 		yield return new WaitForSeconds (.5f);
 		Debug.Log ("Interstitial Call Sent Now Show Ad = Pause Interstitial");
-		ConsoliGSSUtills.showAd (3);
+		ConsoliPELDERIXUtills.showAd (3);
 		// A tiny positive scale instead of 0. Scaled waits such as WaitForSeconds then barely
 		// advance, so pending fades, cutscenes and delayed complete calls stall until resume.
 		Time.timeScale = 0.0000001f;
@@ -1116,7 +1116,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
 		// Complete and fail share one flag, so whichever fires first wins and later calls of
 		// either kind are ignored for this scene load.
 		if (!level_complete_or_fail_event) {
-			ConsoliGSSUtills.logScreen ("User Failed LevelNo : " + selectedLevel_Prefs);
+			ConsoliPELDERIXUtills.logScreen ("User Failed LevelNo : " + selectedLevel_Prefs);
 			level_complete_or_fail_event = true;
 			if (SoundManager_Script._instance != null) {
 				SoundManager_Script._instance.gp_Sound_Stop ();
@@ -1154,7 +1154,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
 	{
 		if (!level_complete_or_fail_event) {
 			level_complete_or_fail_event = true;
-			ConsoliGSSUtills.logScreen ("User Completed LevelNo : " + selectedLevel_Prefs);
+			ConsoliPELDERIXUtills.logScreen ("User Completed LevelNo : " + selectedLevel_Prefs);
 			//  unlocking next level 
 			if (PlayerPrefs.GetInt ("Selected_level", 1) == PlayerPrefs.GetInt ("unlockLevel", 1)) {
 				PlayerPrefs.SetInt ("unlockLevel", PlayerPrefs.GetInt ("unlockLevel", 1) + 1);
@@ -1240,7 +1240,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
 			displayAdsOnce = true;
 			PlayerPrefs.SetInt ("ChartBoastPart", 1);
 			Debug.Log ("Interstitial Call Sent Now Show Ad = Gameplay(Fail/Complete) Interstitial");
-			ConsoliGSSUtills.showAd (2);
+			ConsoliPELDERIXUtills.showAd (2);
 		}
 	}
 
