@@ -177,6 +177,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
 
 	void Start ()
 	{
+		StartCoroutine (loadScreenDisplay ());
 		// checking selected prefs to load according to level number
 		if (selectedLevel_Prefs < totalLevels.Length) {
 			loadNextLevel (selectedLevel_Prefs);
@@ -811,9 +812,9 @@ public class Gameplay_Script_Handler : MonoBehaviour
 	public void showAllControls ()
 	{
 		if (thirdPersonControl) {
-			joystick.stopMovement = true;
+			joystick.stopMovement = false;
 		}
-		gp_3.SetActive (false);
+		gp_3.SetActive (true);
 	}
 	// load controls when third person and vehicle player
 	public void loadCarControls ()

@@ -78,6 +78,7 @@ public class Menus_Script_Handler : MonoBehaviour , IGSSInAppPurchases{
 	/// privacyImages need at least five entries, in store order.
 	/// </summary>
 	void Awake(){
+		msh = this;
 		ConsoliRef.SetActive (true);
 		Time.timeScale = 1; 
 		aboutUs_Text_UI.text = aboutUs_text;
@@ -368,9 +369,8 @@ public class Menus_Script_Handler : MonoBehaviour , IGSSInAppPurchases{
 	public void levelCheck(){
 		playerPrefUnlockValue = PlayerPrefs.GetInt("unlockLevel",1);
 
-		// Levels unlock from the first one on; a stored value above level.Length would run past
-		// the array.
-		for(int i=0;i<playerPrefUnlockValue;i++){
+		// Levels unlock from the first one on; a stored value above level.Length opens them all.
+		for(int i=0;i<playerPrefUnlockValue && i<level.Length;i++){
 			// Child 0 of each level button is its lock overlay; PlayLevel reads its active state
 			// to decide whether the level is locked.
 			level [i].transform.GetChild (0).gameObject.SetActive(false);
