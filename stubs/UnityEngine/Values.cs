@@ -53,7 +53,9 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random source = new System.Random();
+        static System.Random source = new System.Random();
+
+        public static void InitState(int seed) => source = new System.Random(seed);
 
         // The upper bound is excluded, as Unity's int overload does.
         public static int Range(int minInclusive, int maxExclusive) => source.Next(minInclusive, maxExclusive);
