@@ -79,10 +79,11 @@ public static class Host
         return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
     }
 
-    // What a button's On Click or an animation event does; a coroutine method is started.
+    // What a button's On Click or an animation event does, on a script or the object itself; a
+    // coroutine method is started.
     static void Call(GameObject go, string name, string[] args)
     {
-        foreach (var c in go.components.ToArray())
+        foreach (var c in go.components.Cast<object>().Append(go).ToArray())
         {
             var method = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
                 .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);

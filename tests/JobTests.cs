@@ -139,7 +139,7 @@ public class JobTests : GameTest
     [Fact]
     public void Job11_StorePurchases_UnpaidCloseTheSheet()
     {
-        Find("inAppSheet").SetActive(true);
+        Call("inAppSheet", "SetActive", true);
         Call("MyStoreHandler", "buyInApp", 2);
         Assert.False(Active("inAppSheet"));
         Assert.Equal(0, PlayerPrefs.GetInt("totalCoins_Earned"));
