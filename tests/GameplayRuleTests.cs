@@ -18,13 +18,15 @@ public class GameplayRuleTests : GameTest
         Assert.Equal(1, Count("Vibrate"));
     }
 
-    [Fact]
-    public void TestFlags_FailTheLevelFromUpdate()
+    [Theory]
+    [InlineData("level_complete_test", "level_complete")]
+    [InlineData("level_fail_test", "level_fail")]
+    public void TestFlags_EndTheLevelFromUpdateOnce(string flag, string dialog)
     {
         Play(1);
-        Run("set Gameplay_Script_Handler Gameplay_Script_Handler level_fail_test true");
-        Assert.True(Active("level_fail"));
-        Assert.False(G.level_fail_test);
+        Run("set Gameplay_Script_Handler Gameplay_Script_Handler " + flag + " true");
+        Assert.True(Active(dialog));
+        Assert.Equal(1, Count("Vibrate"));
     }
 
     [Fact]
