@@ -89,19 +89,16 @@ public static class Scenes
 
         Add<Menus_Script_Handler>(Obj("Menus_Script_Handler"), m =>
         {
-            m.PlayButton = Obj("PlayButton", main);
             m.loadingScreenObject = Obj("loadingScreenObject", null, false);
             m.main_menu_screen = main;
             m.level_selection = selection;
             m.unlockAllButton = unlockAll;
             m.RemoveAdsButton = removeAds;
-            m.restore = Obj("restore", main);
             m.rewardedAdsButton = Obj("rewardedAdsButton", selection);
             m.privacyButton = Obj("privacyButton", main);
             Add<Image>(m.privacyButton);
             m.inAppSheet = sheet;
             m.aboutUs_Dialoug = aboutUs;
-            m.aboutUsButton = Obj("aboutUsButton", main);
             m.aboutUs_text = "About us";
             m.aboutUs_Text_UI = Label("aboutUs_Text_UI", aboutUs);
             m.aboutUsDialoug_InteractiveButtons = Enumerable.Range(0, 4).Select(i => Obj("aboutUsDialoug_InteractiveButtons" + i, aboutUs)).ToArray();
@@ -239,7 +236,6 @@ public static class Scenes
         g.mBreakFastOnStove = Obj("mBreakFastOnStove");
         g.mThief = Trigger("mThief", null, false, "Thief");
         g.mQuizCanvas = Obj("mQuizCanvas", null, false);
-        g.mTimerScript = g.timerBg.GetComponent<TimeScript>();
         g.TreeToBreak = Obj("TreeToBreak");
         for (int i = 0; i < 5; i++)
             Add<Rigidbody>(Obj("Piece" + i, g.TreeToBreak), r => r.isKinematic = true);
