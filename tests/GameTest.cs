@@ -67,6 +67,16 @@ public abstract class GameTest : IDisposable
         Call("Gameplay_Script_Handler", "Ok_dailoug_pressedSec");
     }
 
+    // Level 11's first step brings the fire truck; the walker from the bank call takes it.
+    protected static void TakeTheFireTruck()
+    {
+        Play(11);
+        Call("Gameplay_Script_Handler", "taskHandler", 11);
+        Call("Level11/Spot", "GetInBank");
+        Run("enter playerTruckEnter thirdPersonPlayer");
+        Wait(2);
+    }
+
     // Clicks the option whose label holds (or misses) the answer to the shown sum.
     protected static void Answer(bool right)
     {

@@ -186,11 +186,7 @@ public class GameplayRuleTests : GameTest
     [Fact]
     public void ProtocolZone_ComingBackHidesTheCountdown()
     {
-        Play(11);
-        Call("Gameplay_Script_Handler", "taskHandler", 11);
-        Call("Level11/Spot", "GetInBank");
-        Run("enter playerTruckEnter thirdPersonPlayer");
-        Wait(2);
+        TakeTheFireTruck();
         var camera = G.vehicleCam.GetComponent<RCC_Camera>();
         Assert.Equal((G.playerFireTruck, 7f, 4f), (camera.playerCar, camera.distance, camera.height));
         Run("exit Protocol playerFireTruck");

@@ -318,11 +318,7 @@ public class JobTests : GameTest
     [Fact]
     public void Job22_ProtocolZone_LeavingCountsDownFifteenSecondsToFail()
     {
-        Play(11);
-        Call("Gameplay_Script_Handler", "taskHandler", 11);
-        Call("Level11/Spot", "GetInBank");
-        Run("enter playerTruckEnter thirdPersonPlayer");
-        Wait(2);
+        TakeTheFireTruck();
         Assert.True(Active("Protocol"));
         Run("exit Protocol playerFireTruck");
         Wait(1);
