@@ -151,10 +151,7 @@ namespace UnityEngine
             {
                 c.destroyed = true;
                 if (c is MonoBehaviour mb)
-                {
-                    mb.StopAllCoroutines();
                     scripts.Remove(mb);
-                }
             }
             foreach (var child in go.transform.children)
                 MarkDestroyed(child.gameObject);
