@@ -281,8 +281,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
 	/// <summary>
 	/// taskNum is the level number. levelTasks counts the steps already done in that level and goes
 	/// up by one on every call, so step k runs on the (k+1)th call. Calls after the last handled
-	/// step only raise the counter. Levels 9 and 12 never raise it, so each call to them starts
-	/// their cutscene again.
+	/// step only raise the counter.
 	/// </summary>
 	public void taskHandler (int taskNum)
 	{
@@ -400,6 +399,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
 			if (levelTasks == 0) {
 				StartCoroutine (cutscene8_2 ());
 			}
+			levelTasks++;
 		} else if (taskNum == 10) {
 			if (levelTasks == 0) {
 				StartCoroutine (initFadeToBlack (1f));
@@ -436,6 +436,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
 			if (levelTasks == 0) {
 				StartCoroutine (ClosingCutSceneChildFinding ());
 			}
+			levelTasks++;
 		}
 	}
 

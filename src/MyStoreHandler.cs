@@ -171,7 +171,7 @@ public class MyStoreHandler : MonoBehaviour, IGSSInAppPurchases
         if (Id.Equals(pelderixInApp.SKUS[1].ID))
         {
             ConsoliPELDERIXUtills.logScreen("In Apps Purchased Successfully: Unlock All Levels");
-            int levelNames = PlayerPrefs.GetInt("unlockLevel", 10);
+            PlayerPrefs.SetInt("unlockLevel", Menus_Script_Handler.msh.levelParent.transform.childCount);
             Menus_Script_Handler.msh.levelCheck();
         }
 
@@ -207,7 +207,7 @@ public class MyStoreHandler : MonoBehaviour, IGSSInAppPurchases
         if (Id.Equals(pelderixInApp.SKUS[6].ID))
         {
             ConsoliPELDERIXUtills.logScreen("In Apps Purchased Successfully: Unlock Everything");
-            int levelNames = PlayerPrefs.GetInt("unlockLevel", 10);
+            PlayerPrefs.SetInt("unlockLevel", Menus_Script_Handler.msh.levelParent.transform.childCount);
             Menus_Script_Handler.msh.levelCheck();
             ConsoliPELDERIXUtills.removeAds();
             RemoveAdsButton.SetActive(false);

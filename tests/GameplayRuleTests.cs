@@ -147,6 +147,19 @@ public class GameplayRuleTests : GameTest
     }
 
     [Fact]
+    public void Prison_SecondEntryInLevelNineLeavesNoFadeOverTheCompleteDialog()
+    {
+        Play(9);
+        Call("Level9/Spot", "GetInBank");
+        Run("enter Prison_Caught_Detection thirdPersonPlayer");
+        Wait(1.5);
+        Run("exit Prison_Caught_Detection thirdPersonPlayer", "enter Prison_Caught_Detection thirdPersonPlayer");
+        Wait(6);
+        Assert.True(Active("level_complete"));
+        Assert.False(Active("fadeToBlack"));
+    }
+
+    [Fact]
     public void LevelTasks_TwoOpensTheQuizObjectiveSixTheApplesTenHandsBackInCivilClothes()
     {
         Play(2);

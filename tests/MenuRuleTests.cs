@@ -78,15 +78,17 @@ public class MenuRuleTests : GameTest
     public void PaidStorePurchases_GiveEachSlotItsReward()
     {
         PELDERIXInAppPurchases.AnswerPaidInTests(true);
-        PlayerPrefs.SetInt("unlockLevel", 3);
         Call("MyStoreHandler", "buyInApp", 1);
-        Assert.False(Active("LevelButton3/Lock"));
+        Assert.False(Find("LevelButton12/Lock").activeSelf);
         for (int slot = 2; slot <= 5; slot++)
             Call("MyStoreHandler", "buyInApp", slot);
         Assert.Equal(500 + 1000 + 2500, PlayerPrefs.GetInt("totalCoins_Earned"));
         Assert.Equal(1, PlayerPrefs.GetInt("Car4"));
         Assert.Equal(0, PlayerPrefs.GetInt("Car5"));
+        PlayerPrefs.SetInt("unlockLevel", 1);
+        Find("LevelButton12/Lock").SetActive(true);
         Call("MyStoreHandler", "buyInApp", 6);
+        Assert.False(Find("LevelButton12/Lock").activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("RemoveAds"));
         Assert.False(Find("RemoveAdsButton").activeSelf || Find("unlockAllButton").activeSelf);
     }
