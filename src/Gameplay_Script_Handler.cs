@@ -920,9 +920,9 @@ public class Gameplay_Script_Handler : MonoBehaviour
 		yield return new WaitForSeconds (2f);
 		secObjective_dailoug.SetActive (true);
 		// Shows the objective at the level's current index, then advances the index for the next
-		// popup, stopping once it reaches the array length.
+		// popup, stopping at the last one.
 		secObjective_dailoug.transform.GetChild (1).GetChild (0).GetComponent<Text> ().text = totalLevels [selectedLevel_Prefs].GetComponent<SecondaryObjective_Assign> ().objectives [totalLevels [selectedLevel_Prefs].GetComponent<SecondaryObjective_Assign> ().indexNum];
-		if (totalLevels [selectedLevel_Prefs].GetComponent<SecondaryObjective_Assign> ().indexNum < totalLevels [selectedLevel_Prefs].GetComponent<SecondaryObjective_Assign> ().objectives.Length) {
+		if (totalLevels [selectedLevel_Prefs].GetComponent<SecondaryObjective_Assign> ().indexNum < totalLevels [selectedLevel_Prefs].GetComponent<SecondaryObjective_Assign> ().objectives.Length - 1) {
 			totalLevels [selectedLevel_Prefs].GetComponent<SecondaryObjective_Assign> ().indexNum++;
 		}
 	}
@@ -1043,8 +1043,9 @@ public class Gameplay_Script_Handler : MonoBehaviour
 			hide_all_game_play_buttons ();
 		}
 
-		// The dialog appears at once, but the ad and the freeze wait 0.5 s of real play time.
-		StartCoroutine (delayedTimeScaler_Pause ());
+		// The dialog appears at once, but the ad and the freeze wait 0.5 s of real play time; a
+		// resume before then cancels both.
+		StartCoroutine ("delayedTimeScaler_Pause");
 		pause_dailoug.SetActive (true);
 	}
 	// we shouldn't show ads at once in game only at delayed times
@@ -1072,6 +1073,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
 		}
 
 
+		StopCoroutine ("delayedTimeScaler_Pause");
 		Time.timeScale = 1f;
 		pause_dailoug.SetActive (false);
 	}

@@ -30,7 +30,8 @@ public class HomeWorkHandler : MonoBehaviour
     
     public void CompareAnswer(int value) {
 
-        if (value == (int)Options.Cat || value == (int)Options.Dog || value == (int)Options.Owl) { 
+        // A right pick disables its wrong twin, so a second press of the same animal counts no more.
+        if ((value == (int)Options.Cat || value == (int)Options.Dog || value == (int)Options.Owl) && WrongButtons[value].interactable) { 
            
             RightButtons[value].gameObject.GetComponent<Image>().overrideSprite = RightTexture[value];
             WrongButtons[value].transform.GetComponent<Button>().interactable = false;

@@ -34,7 +34,7 @@ public class LevelTaskHandler : MonoBehaviour {
 			// left just short or just over 1 skips every completion branch.
 			imageFiller.fillAmount += 0.005f;
 			yield return new WaitForSeconds(0.01f);
-			StartCoroutine(delayedUpdateHandler());
+			StartCoroutine("delayedUpdateHandler");
 
 			Debug.Log("LOOP1");
 		}
@@ -99,8 +99,8 @@ public class LevelTaskHandler : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A car counts either by a controller on the collider's root or on the collider itself; a
-	/// third-person walker completes the task at once, with no bar.
+	/// A car counts either by a controller on the collider's root or on the collider itself, until
+	/// the level is complete; a third-person walker completes the task at once, with no bar.
 	/// </summary>
 	void OnTriggerEnter(Collider col){
 
@@ -108,19 +108,23 @@ public class LevelTaskHandler : MonoBehaviour {
 		if(col.transform.GetComponent<RCC_CarControllerV3> ()){
 			Debug.Log("Outer ++++++++++++++++++++++"+col.transform.GetComponent<RCC_CarControllerV3> ().name);
 		}
-		if (col.transform.root.GetComponent<RCC_CarControllerV3> ()) {
+		if (col.transform.root.GetComponent<RCC_CarControllerV3> () && !levelCompleted) {
 			Debug.Log ("Inner Collider");
 			inParkingSpot = true;
 			imageParent.gameObject.SetActive(true);
 			imageFiller.gameObject.SetActive(true);
-			StartCoroutine(delayedUpdateHandler());
+			// One fill chain at a time, also for a car with several colliders.
+			StopCoroutine("delayedUpdateHandler");
+			StartCoroutine("delayedUpdateHandler");
 
-		} else if (col.transform.GetComponent<RCC_CarControllerV3> ()) {
+		} else if (col.transform.GetComponent<RCC_CarControllerV3> () && !levelCompleted) {
 			Debug.Log ("Inner Collider");
 			inParkingSpot = true;
 			imageParent.gameObject.SetActive(true);
 			imageFiller.gameObject.SetActive(true);
-			StartCoroutine(delayedUpdateHandler());
+			// One fill chain at a time, also for a car with several colliders.
+			StopCoroutine("delayedUpdateHandler");
+			StartCoroutine("delayedUpdateHandler");
 
 		} else if( col.transform.GetComponent<vThirdPersonController>()){
 			// The collider is switched off first so the walker cannot run taskHandler twice before
@@ -147,7 +151,7 @@ public class LevelTaskHandler : MonoBehaviour {
 			imageFiller.fillAmount = 0f;
 			imageParent.gameObject.SetActive(false);
 			imageFiller.gameObject.SetActive(false);
-			StopCoroutine(delayedUpdateHandler());
+			StopCoroutine("delayedUpdateHandler");
 
 		} else if( col.transform.root.GetComponent<vThirdPersonController>()){
 

@@ -94,12 +94,15 @@ public class Protocol_Detection_Script : MonoBehaviour
     IEnumerator delayedLevelFail()
     {
         yield return new WaitForSeconds(0.5f);
-        // Fails only if TimerVal is still exactly 0 after half a second.
+        // Fails only if TimerVal is still exactly 0 after half a second. The fail ends the
+        // countdown; until then the check repeats while the countdown runs.
         if (TimerVal == 0)
         {
             Gameplay_Script_Handler.gsh.level_fail_dailoug();
+            shouldLoop = false;
         }
-        StartCoroutine(delayedLevelFail());
+        if (shouldLoop)
+            StartCoroutine(delayedLevelFail());
 
     }
 
@@ -133,10 +136,12 @@ public class Protocol_Detection_Script : MonoBehaviour
             {
                 TimerText.GetComponent<Text>().enabled = true;
                 Debug.Log("Exit");
-                // Leaving the trigger restarts a fresh 15 s countdown.
+                // Leaving the trigger restarts a fresh 15 s countdown, in place of one still waiting
+                // for its next tick.
                 TimerVal = 15;
                 shouldLoop = true;
-                StartCoroutine(TimeCounter());
+                StopCoroutine("TimeCounter");
+                StartCoroutine("TimeCounter");
             }
         }
 

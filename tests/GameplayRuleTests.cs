@@ -84,12 +84,12 @@ public class GameplayRuleTests : GameTest
     }
 
     [Fact]
-    public void ParkingSpot_LeavingResetsTheBar()
+    public void ParkingSpot_SecondColliderKeepsOneFillAndLeavingResetsTheBar()
     {
         PlayToSecondaryOk(1);
-        Run("enter Level1/Spot playerCar");
+        Run("enter Level1/Spot playerCar", "enter Level1/Spot playerCar");
         Wait(1);
-        Assert.True(G.imageFiller.fillAmount > 0.2f);
+        Assert.InRange(G.imageFiller.fillAmount, 0.2f, 0.4f);
         Run("exit Level1/Spot playerCar");
         Assert.Equal(0f, G.imageFiller.fillAmount);
         Assert.False(Active("imageFiller"));
@@ -197,7 +197,7 @@ public class GameplayRuleTests : GameTest
     }
 
     [Fact]
-    public void ProtocolZone_ComingBackHidesTheCountdown()
+    public void ProtocolZone_ComingBackHidesTheCountdownAndLeavingAgainRestartsIt()
     {
         TakeTheFireTruck();
         var camera = G.vehicleCam.GetComponent<RCC_Camera>();
@@ -209,6 +209,9 @@ public class GameplayRuleTests : GameTest
         Assert.Equal("", TextOf("Protocol/TimerText"));
         Wait(16);
         Assert.False(Active("level_fail"));
+        Run("exit Protocol playerFireTruck", "enter Protocol playerFireTruck", "exit Protocol playerFireTruck");
+        Wait(1);
+        Assert.Equal("Follow the Protocol within 14 seconds!", TextOf("Protocol/TimerText"));
     }
 
     [Fact]
@@ -228,6 +231,7 @@ public class GameplayRuleTests : GameTest
     public void Homework_OkDoesNothingBeforeThreeRightPictures()
     {
         Play(5);
+        Call("HomeWorkHandler", "CompareAnswer", 0);
         Call("HomeWorkHandler", "CompareAnswer", 0);
         Call("HomeWorkHandler", "CompareAnswer", 0);
         Call("HomeWorkHandler", "CompareAnswer", 5);

@@ -219,10 +219,14 @@ public class JobTests : GameTest
     {
         Play(1);
         Run("key Escape");
+        Call("Gameplay_Script_Handler", "resume_game_play");
+        Wait(0.6);
+        Assert.Equal(1f, Time.timeScale);
+        Run("key Escape");
         Assert.True(Active("pause_dailoug"));
         Wait(0.6);
         Assert.Equal(0.0000001f, Time.timeScale);
-        Assert.Contains("Ad: interstitial 3", Printed);
+        Assert.Equal(1, Count("Ad: interstitial 3"));
         Call("Gameplay_Script_Handler", "resume_game_play");
         Assert.False(Active("pause_dailoug"));
         Assert.Equal(1f, Time.timeScale);
@@ -297,6 +301,9 @@ public class JobTests : GameTest
         Assert.Equal("Secondary objective 9", TextOf("secObjective_dailoug/Panel/Text"));
         Run("enter Level1/Spot2 playerCar");
         Wait(3.4);
+        int tasks = G.levelTasks;
+        Run("exit Level1/Spot2 playerCar", "enter Level1/Spot2 playerCar");
+        Assert.Equal(tasks, G.levelTasks);
         Assert.False(Active("level_complete"));
         Wait(2);
         Assert.True(Active("level_complete"));
@@ -326,6 +333,12 @@ public class JobTests : GameTest
         Assert.Equal(Color.red, Find("Protocol/TimerText").GetComponent<Text>().color);
         Wait(14.6);
         Assert.True(Active("level_fail"));
+        Wait(1);
+        Run("key Escape");
+        Call("Gameplay_Script_Handler", "resume_game_play");
+        var shown = TextOf("Protocol/TimerText");
+        Wait(2);
+        Assert.Equal(shown, TextOf("Protocol/TimerText"));
     }
 
     [Fact]

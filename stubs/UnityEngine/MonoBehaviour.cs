@@ -35,26 +35,36 @@ namespace UnityEngine
 
         internal override void OnBecameDisabled() => Send("OnDisable");
 
-        public Coroutine StartCoroutine(IEnumerator routine)
+        public Coroutine StartCoroutine(IEnumerator routine) => Run(routine, null);
+
+        // Only a coroutine started by its method's name can be stopped by that name, as in Unity.
+        public Coroutine StartCoroutine(string methodName) => Run((IEnumerator)Send(methodName), methodName);
+
+        Coroutine Run(IEnumerator routine, string methodName)
         {
             if (!gameObject.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = this, body = routine };
+            var c = new Coroutine { owner = this, body = routine, methodName = methodName };
             routines.Add(c);
             Engine.routines.Add(c);
             c.Step();
             return c;
         }
 
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Send(methodName));
-
         public void StopCoroutine(IEnumerator routine)
         {
             foreach (var c in routines)
                 if (c.body == routine)
+                    c.done = true;
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            foreach (var c in routines)
+                if (c.methodName == methodName)
                     c.done = true;
         }
 
@@ -70,6 +80,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator body;
+        internal string methodName;
         internal bool done;
         bool timed;
         double resumeAt;
