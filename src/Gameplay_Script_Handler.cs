@@ -1181,7 +1181,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
 			if (SoundManager_Script._instance != null) {
 				// created by sound manager script
 				// was enabled by level success or fail sound
-				((AudioListener)SoundManager_Script._instance.gameObject.GetComponent ("AudioListener")).enabled = false;
+				SoundManager_Script._instance.gameObject.GetComponent<AudioListener> ().enabled = false;
 			}
 			// The level object is turned off so its triggers cannot fire again behind the dialog.
 			totalLevels [selectedLevel_Prefs].SetActive (false);

@@ -80,8 +80,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type) => components.Find(c => c.GetType().Name == type);
-
         public bool CompareTag(string value) => tag == value;
 
         // Calls the named message on every script of this object, private ones too.
@@ -100,7 +98,6 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
-        public Component GetComponent(string type) => gameObject.GetComponent(type);
         public bool CompareTag(string value) => gameObject.CompareTag(value);
     }
 
