@@ -75,8 +75,7 @@ public class MyStoreHandler : MonoBehaviour, IGSSInAppPurchases
     public int getTotalCoins()
     {
         // Returns 0 when nothing has been saved yet.
-        int num = PlayerPrefs.GetInt("totalCoins_Earned");
-        return num;
+        return PlayerPrefs.GetInt("totalCoins_Earned");
     }
 
     public void setTotalCoins(int temp)

@@ -57,7 +57,7 @@ public class TimeScript : MonoBehaviour
             if (!Stop)
             {
                 //display timer in "mm:ss" format
-                TimerText.text = string.Format("{0:00}:{1:00}", minutes, seconds).ToString();
+                TimerText.text = string.Format("{0:00}:{1:00}", minutes, seconds);
 
             }
 
