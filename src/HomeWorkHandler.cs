@@ -34,7 +34,7 @@ public class HomeWorkHandler : MonoBehaviour
         if ((value == (int)Options.Cat || value == (int)Options.Dog || value == (int)Options.Owl) && WrongButtons[value].interactable) { 
            
             RightButtons[value].gameObject.GetComponent<Image>().overrideSprite = RightTexture[value];
-            WrongButtons[value].transform.GetComponent<Button>().interactable = false;
+            WrongButtons[value].interactable = false;
             Gameplay_Script_Handler.gsh.options_count ++;
         }
 

@@ -374,7 +374,7 @@ public class Menus_Script_Handler : MonoBehaviour , IGSSInAppPurchases{
 			// Child 0 of each level button is its lock overlay; PlayLevel reads its active state
 			// to decide whether the level is locked.
 			level [i].transform.GetChild (0).gameObject.SetActive(false);
-			level [i].transform.gameObject.GetComponent<Button>().interactable = true;
+			level [i].GetComponent<Button>().interactable = true;
 		}
 	}
 

@@ -31,7 +31,7 @@ public class Protocol_Detection_Script : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        TimerText.GetComponent<Text>().enabled = true;
+        TimerText.enabled = true;
 
 
 
@@ -115,7 +115,7 @@ public class Protocol_Detection_Script : MonoBehaviour
             if (collider.gameObject.GetComponent<RCC_CarControllerV3>())
             {
 
-                TimerText.GetComponent<Text>().enabled = false;
+                TimerText.enabled = false;
                 shouldLoop = false;
                 TimerText.text = string.Empty;
             }
@@ -134,7 +134,7 @@ public class Protocol_Detection_Script : MonoBehaviour
         {
             if (collider.gameObject.GetComponent<RCC_CarControllerV3>())
             {
-                TimerText.GetComponent<Text>().enabled = true;
+                TimerText.enabled = true;
                 Debug.Log("Exit");
                 // Leaving the trigger restarts a fresh 15 s countdown, in place of one still waiting
                 // for its next tick.
