@@ -899,14 +899,14 @@ public class Gameplay_Script_Handler : MonoBehaviour
 		gp_3.SetActive (true);
 	}
 	// give objective text to dialoug
-	private void objective_text (string temp)
+	private void objective_text (string objective)
 	{
-		objective_dailoug.transform.GetChild (1).GetChild (0).GetComponent<Text> ().text = temp;
+		objective_dailoug.transform.GetChild (1).GetChild (0).GetComponent<Text> ().text = objective;
 	}
 
-	private void objective_textSec (int temp)
+	private void objective_textSec (int objectiveIndex)
 	{
-		secObjective_dailoug.transform.GetChild (1).GetChild (0).GetComponent<Text> ().text = secObjective [temp];
+		secObjective_dailoug.transform.GetChild (1).GetChild (0).GetComponent<Text> ().text = secObjective [objectiveIndex];
 	}
 
 	public void SecObjecPopup ()
@@ -927,10 +927,10 @@ public class Gameplay_Script_Handler : MonoBehaviour
 		}
 	}
 
-	public void openSecondaryObjective (int temp)
+	public void openSecondaryObjective (int objectiveIndex)
 	{
 		secObjective_dailoug.SetActive (true);
-		objective_textSec (temp);
+		objective_textSec (objectiveIndex);
 	}
 	// event if start button is pressed on Initial Objective screen
 	public void Ok_dailoug_pressed ()

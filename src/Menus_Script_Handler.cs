@@ -231,25 +231,25 @@ public class Menus_Script_Handler : MonoBehaviour , IGSSInAppPurchases{
 #region Button_Handling
 
 //*******************************************************  About us Dailoug box visibility button handling
-	public void aboutUsDialoug(bool temp){
+	public void aboutUsDialoug(bool show){
 		if (SoundManager_Script._instance != null) {
 			SoundManager_Script._instance.buttonClickSound ();
 		}
-		if(temp){
+		if(show){
 			aboutUs_Dialoug.SetActive(true);
-		}else if(!temp){
+		}else if(!show){
 			aboutUs_Dialoug.SetActive(false);
 		}
 	}
 
 //*******************************************************  Settings Dailoug box visibility button handling
-	public void settingsDialoug(bool temp){
+	public void settingsDialoug(bool show){
 		if (SoundManager_Script._instance != null) {
 			SoundManager_Script._instance.buttonClickSound ();
 		}
-		if(temp){
+		if(show){
 			settings_Dialoug.SetActive(true);
-		}else if(!temp){
+		}else if(!show){
 			settings_Dialoug.SetActive(false);
 		}
 	}
@@ -310,11 +310,11 @@ public class Menus_Script_Handler : MonoBehaviour , IGSSInAppPurchases{
 	}
 
 //*******************************************************  Quality settings dailoug box Interactive buttons
-	public void changeQuality_Settings(int temp){
+	public void changeQuality_Settings(int quality){
 		if (SoundManager_Script._instance != null) {
 			SoundManager_Script._instance.buttonClickSound ();
 		}
-		switch (temp) {
+		switch (quality) {
 
 		case 1:				//************low quality
 			// Quality indices 1, 3 and 5 are used for the low, medium and high buttons, so the

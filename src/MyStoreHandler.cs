@@ -78,9 +78,9 @@ public class MyStoreHandler : MonoBehaviour, IGSSInAppPurchases
         return PlayerPrefs.GetInt("totalCoins_Earned");
     }
 
-    public void setTotalCoins(int temp)
+    public void setTotalCoins(int coins)
     {
-        totalCoins = temp;
+        totalCoins = coins;
         PlayerPrefs.SetInt("totalCoins_Earned",totalCoins);
     }
 
@@ -142,9 +142,9 @@ public class MyStoreHandler : MonoBehaviour, IGSSInAppPurchases
     }
 
 
-    public void buyInApp(int temp)
+    public void buyInApp(int skuIndex)
     {
-        handlerIAPItem(pelderixInApp.SKUS[temp].ID);
+        handlerIAPItem(pelderixInApp.SKUS[skuIndex].ID);
     }
 
     public void handlerIAPItem(string id)

@@ -47,23 +47,23 @@ public class SoundManager_Script : MonoBehaviour
     /// <summary>
     /// Applies a volume without saving it and moves the slider to match.
     /// </summary>
-    public void set_AudioListinerVolume(float temp)
+    public void set_AudioListinerVolume(float volume)
     {
-        AudioListener.volume = temp;
-        volumeSilder.value = temp;
+        AudioListener.volume = volume;
+        volumeSilder.value = volume;
     }
 
-    public void set_AudioListinerMusic(float temp)
+    public void set_AudioListinerMusic(float volume)
     {
-        this.transform.GetChild(0).GetComponent<AudioSource>().volume = temp;
-        musicSilder.value = temp;
+        this.transform.GetChild(0).GetComponent<AudioSource>().volume = volume;
+        musicSilder.value = volume;
     }
     /// <summary>
     /// Swapping the clip restarts the music from its beginning.
     /// </summary>
-    public void playMusic_Sound(AudioClip temp)
+    public void playMusic_Sound(AudioClip clip)
     {
-        this.transform.GetChild(0).GetComponent<AudioSource>().clip = temp;
+        this.transform.GetChild(0).GetComponent<AudioSource>().clip = clip;
         this.transform.GetChild(0).GetComponent<AudioSource>().Play();
     }
 
@@ -83,9 +83,9 @@ public class SoundManager_Script : MonoBehaviour
         this.transform.GetChild(2).GetComponent<AudioSource>().Play();
     }
 
-    public void levelFail_Or_CompleteSound(AudioClip temp)
+    public void levelFail_Or_CompleteSound(AudioClip clip)
     {
-        this.transform.GetChild(3).GetComponent<AudioSource>().clip = temp;
+        this.transform.GetChild(3).GetComponent<AudioSource>().clip = clip;
         this.transform.GetChild(3).GetComponent<AudioSource>().Play();
     }
     public void Stop_levelFail_Or_CompleteSound()
