@@ -944,7 +944,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
 			SoundManager_Script._instance.buttonClickSound ();
 		}
 
-		StartCoroutine (disable_game_play_buttons_on_start (2f));
+		StartCoroutine (show_game_play_buttons_on_start (2f));
 
 	}
 	// event if okay button is pressed on Initial Secondary objective screen 
@@ -1020,9 +1020,9 @@ public class Gameplay_Script_Handler : MonoBehaviour
 
 	}
 	// show all buttons to anable player move after initial dialoug closed
-	IEnumerator disable_game_play_buttons_on_start (float disable_time)
+	IEnumerator show_game_play_buttons_on_start (float delay_time)
 	{
-		yield return new WaitForSeconds (disable_time);
+		yield return new WaitForSeconds (delay_time);
 		show_all_game_play_buttons ();
 	}
 	#endregion
