@@ -51,12 +51,12 @@ public class MyStoreHandler : MonoBehaviour, IGSSInAppPurchases
     private void OnEnable()
     {
         // Subscribed only while enabled, so a disabled store never credits ad rewards.
-        ConsoliAds.onRewardedVideoAdShownEvent += rewardedAdCompleted2;
+        ConsoliAds.onRewardedVideoAdShownEvent += rewardedAdCompleted;
     }
 
     private void OnDisable()
     {
-        ConsoliAds.onRewardedVideoAdShownEvent -= rewardedAdCompleted2;
+        ConsoliAds.onRewardedVideoAdShownEvent -= rewardedAdCompleted;
     }
 
     void Start()
@@ -130,7 +130,7 @@ public class MyStoreHandler : MonoBehaviour, IGSSInAppPurchases
         ConsoliPELDERIXUtills.showRewardedVideo();
     }
 
-    void rewardedAdCompleted2()
+    void rewardedAdCompleted()
     {
         // The ad event is global, so this flag decides whether this store pays out videoReward.
         if (inMyStoreRewardedAds)
